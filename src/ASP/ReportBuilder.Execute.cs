@@ -1,0 +1,18 @@
+#pragma warning disable 1591
+
+namespace ASP
+{
+    // The missing half of the partial view class: a placeholder page, as SAMLLogin's is.
+    public partial class _Views_Platform_ReportBuilder_cshtml
+    {
+        public _Views_Platform_ReportBuilder_cshtml()
+        {
+        }
+        public override void Execute()
+        {
+            ViewBag.Title = "ReportBuilder";
+            WriteLiteral("\r\n\r\n<h2>Report Builder</h2>\r\n");
+        }
+    }
+}
+#pragma warning restore 1591

@@ -1,0 +1,1 @@
+<%@ Application Inherits="Landevo.Platform.Web.WebApiApplication" Language="C#" %>

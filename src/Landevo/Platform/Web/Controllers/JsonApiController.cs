@@ -1,0 +1,117 @@
+using System.IO;
+using System.Web.Mvc;
+using Landevo.Platform.Objects;
+using log4net;
+
+namespace Landevo.Platform.Web.Controllers
+{
+    /// <summary>The base of the api/ controllers: requests carry JSON {action, Data or data}, and every answer is
+    /// a serialized Error.</summary>
+    public abstract class JsonApiController : Controller
+    {
+        private static readonly ILog Log = LogManager.GetLogger(typeof(JsonApiController));
+
+        protected string SessionId
+        {
+            get { var cookie = Request.Cookies["SessionId"]; return cookie == null ? null : cookie.Value; }
+        }
+
+        /// <summary>The request's JSON body; an empty one reads as {}.</summary>
+        protected JsonObject ReadBody()
+        {
+            Request.InputStream.Position = 0;
+            var text = new StreamReader(Request.InputStream).ReadToEnd();
+            return string.IsNullOrWhiteSpace(text) ? new JsonObject() : (JsonObject.Parse(text) as JsonObject ?? new JsonObject());
+        }
+
+        protected static object Payload(JsonObject request)
+        {
+            return request["Data"] ?? request["data"];
+        }
+
+        protected ActionResult Answer(Error error)
+        {
+            return Content(JsonObject.Serialize(error), "application/json");
+        }
+
+        protected ActionResult UnknownAction(string action)
+        {
+            return Answer(Error.Fail("Unknown action: " + action, "UnknownAction"));
+        }
+
+        /// <summary>The site's absolute address, for links in mails.</summary>
+        protected string LinkBase
+        {
+            get { return Request.Url.GetLeftPart(System.UriPartial.Authority) + SystemVars.ApplicationPath; }
+        }
+
+        protected override void OnException(ExceptionContext filterContext)
+        {
+            Log.Error(filterContext.Exception.Message, filterContext.Exception);
+            filterContext.Result = Answer(Error.FromException(filterContext.Exception));
+            filterContext.ExceptionHandled = true;
+        }
+    }
+
+    public class DataController : JsonApiController
+    {
+        [HttpGet, ValidateInput(false)]
+        public ActionResult Index(string query)
+        {
+            return Answer(Engine.Query(SessionId, query));
+        }
+
+        [HttpPost, ActionName("Index")]
+        public ActionResult Post()
+        {
+            var request = ReadBody();
+            switch (request.GetString("action"))
+            {
+                case "Save": return Answer(Engine.Save(SessionId, Payload(request)));
+                case "Delete": return Answer(Engine.Delete(SessionId, Payload(request)));
+                default: return UnknownAction(request.GetString("action"));
+            }
+        }
+    }
+
+    public class FieldDefController : JsonApiController
+    {
+        [HttpGet]
+        public ActionResult Index(string @object)
+        {
+            return Answer(Engine.GetFieldDefs(@object));
+        }
+    }
+
+    public class IdentityController : JsonApiController
+    {
+        [HttpPost]
+        public ActionResult Index()
+        {
+            var request = ReadBody();
+            var data = Payload(request) as JsonObject ?? new JsonObject();
+            switch (request.GetString("action"))
+            {
+                case "SecurityQuestion": return Answer(Engine.GetSecurityQuestion(data.GetString("UserName")));
+                case "ResetPassword": return Answer(Engine.ResetPassword(data.GetString("UserName"), data.GetString("SecurityAnswer"), LinkBase));
+                case "SetPassword": return Answer(Engine.SetPassword(data));
+                case "ChangePassword": return Answer(Engine.ChangePassword(SessionId, data));
+                default: return UnknownAction(request.GetString("action"));
+            }
+        }
+    }
+
+    public class OrgController : JsonApiController
+    {
+        [HttpPost]
+        public ActionResult Index()
+        {
+            var request = ReadBody();
+            var data = Payload(request) as JsonObject ?? new JsonObject();
+            if (request.GetString("action") != "Create")
+                return UnknownAction(request.GetString("action"));
+            return Answer(Engine.CreateOrganization(data["org"] as JsonObject ?? new JsonObject(), data["user"] as JsonObject ?? new JsonObject(),
+                data["SendEmail"] is bool && (bool)data["SendEmail"], LinkBase));
+        }
+    }
+}
