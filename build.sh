@@ -13,7 +13,6 @@ copy() {
 	cp -r "node_modules/$1" "$web/$2"
 }
 copy jquery/dist/jquery.min.js vendor_js/jquery/js/jquery-1.10.2.min.js
-copy jquery-ui/jquery-ui.js vendor_js/jquery/js/jquery-ui.min.js
 copy jquery-ui/themes/base/minified vendor_js/jquery/css/themes/base/minified
 copy jquery-ui-touch-punch/jquery.ui.touch-punch.min.js vendor_js/jquery/js/jquery.ui.touch-punch.min.js
 copy jgrowl/jquery.jgrowl.js vendor_js/jquery/js/jquery.jgrowl.js
@@ -27,3 +26,5 @@ copy mocha/mocha.css vendor_js/mocha/mocha.css
 copy should/should.js vendor_js/should/should.js
 copy yui/cssgrids/cssgrids-min.css vendor_css/cssgrids/cssgrids-min.css
 copy purecss/build/pure-min.css vendor_css/purecss/pure-min.css
+# jQuery UI 1.10 from npm begins with require('jquery'); in the browser it takes the global jQuery instead.
+sed 1d node_modules/jquery-ui/jquery-ui.js > "$web/vendor_js/jquery/js/jquery-ui.min.js"

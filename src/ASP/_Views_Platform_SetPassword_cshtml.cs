@@ -79,7 +79,7 @@ WriteLiteral(" ng-model=\"data.SecurityQuestion\"");
 
 WriteLiteral(" required");
 
-WriteLiteral(" ng-options=\"q for q in SecurityQuestions\"");
+WriteLiteral(" ng-options=\"q.Label as q.Value for q in SecurityQuestions\"");
 
 WriteLiteral("></select>\r\n                </div>\r\n                <div");
 
@@ -174,8 +174,8 @@ WriteLiteral(";\r\n            var picklist = ");
             
             #line default
             #line hidden
-WriteLiteral(";\r\n            $scope.SecurityQuestions = (picklist && picklist.PickListValues) ? pi" +
-"cklist.PickListValues.split(';') : ['No Question Found'];\r\n            $scope.SavePas" +
+WriteLiteral(";\r\n            $scope.SecurityQuestions = (picklist && picklist.PickListValues) ? JSON.parse(pi" +
+"cklist.PickListValues).Unrelated : ['No Question Found'];\r\n            $scope.SavePas" +
 "sword = function () {\r\n                $scope.ErrorMessage = \'\';\r\n                En" +
 "gine.setPassword($scope.data,\r\n\t\t\t\t    function (error) {\r\n\t\t\t\t        if (error.Success" +
 ") {\r\n\t\t\t\t            $scope.success = true;\r\n\t\t\t\t            $scope.ErrorMessage " +

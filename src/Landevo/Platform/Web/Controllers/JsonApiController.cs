@@ -39,12 +39,6 @@ namespace Landevo.Platform.Web.Controllers
             return Answer(Error.Fail("Unknown action: " + action, "UnknownAction"));
         }
 
-        /// <summary>The site's absolute address, for links in mails.</summary>
-        protected string LinkBase
-        {
-            get { return Request.Url.GetLeftPart(System.UriPartial.Authority) + SystemVars.ApplicationPath; }
-        }
-
         protected override void OnException(ExceptionContext filterContext)
         {
             Log.Error(filterContext.Exception.Message, filterContext.Exception);
@@ -93,7 +87,7 @@ namespace Landevo.Platform.Web.Controllers
             switch (request.GetString("action"))
             {
                 case "SecurityQuestion": return Answer(Engine.GetSecurityQuestion(data.GetString("UserName")));
-                case "ResetPassword": return Answer(Engine.ResetPassword(data.GetString("UserName"), data.GetString("SecurityAnswer"), LinkBase));
+                case "ResetPassword": return Answer(Engine.ResetPassword(data.GetString("UserName"), data.GetString("SecurityAnswer"), SystemVars.ApplicationPath));
                 case "SetPassword": return Answer(Engine.SetPassword(data));
                 case "ChangePassword": return Answer(Engine.ChangePassword(SessionId, data));
                 default: return UnknownAction(request.GetString("action"));
@@ -111,7 +105,7 @@ namespace Landevo.Platform.Web.Controllers
             if (request.GetString("action") != "Create")
                 return UnknownAction(request.GetString("action"));
             return Answer(Engine.CreateOrganization(data["org"] as JsonObject ?? new JsonObject(), data["user"] as JsonObject ?? new JsonObject(),
-                data["SendEmail"] is bool && (bool)data["SendEmail"], LinkBase));
+                data["SendEmail"] is bool && (bool)data["SendEmail"], SystemVars.ApplicationPath));
         }
     }
 }
