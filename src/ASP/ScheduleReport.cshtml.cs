@@ -63,7 +63,11 @@ WriteLiteral("\r\n\r\n");
             
             #line default
             #line hidden
-WriteLiteral("\t\t<h2>report.Name</h2>\r\n");
+WriteLiteral("\t\t<h2>");
+
+            Write(report.Name);
+
+            WriteLiteral("</h2>\r\n");
 
 
             

@@ -184,7 +184,7 @@ namespace ASP
                                         {
 
                                             var objKey = new NTuple<object>(lastColumnItem.Take(x)
-                                                .Concat(rowFields.Select(f => (object)recordsForRows[0].Record[f.Name])));
+                                                .Concat(rowFields.Select(f => (object)recordsForRows[i].Record[f.Name])));
                                             var filteredRecords = records.Where(r => new NTuple<object>(listAllFormulaes.Select(f => r[f.Name])).Equals(objKey));
                                              if (filteredRecords.Count() > 0)
                                             {
@@ -209,7 +209,7 @@ namespace ASP
                                
                                 if (null != lastColumnItem[x])
                                 {
-                                    var objKey = new NTuple<object>(lastColumnItem.Take(x + 1).Concat(rowFields.Select(f => (object)recordsForRows[0].Record[f.Name])));
+                                    var objKey = new NTuple<object>(lastColumnItem.Take(x + 1).Concat(rowFields.Select(f => (object)recordsForRows[i].Record[f.Name])));
                                     var filteredRecords = records.Where(r => new NTuple<object>(listAllFormulaes.Select(f => r[f.Name])).Equals(objKey));
                                     if (filteredRecords.Count() > 0)
                                     {
@@ -224,7 +224,7 @@ namespace ASP
                                     {
 
                                         var objKey2 = new NTuple<object>(lastColumnItem.Take(x)
-                                                        .Concat(rowFields.Select(f => (object)recordsForRows[0].Record[f.Name])));
+                                                        .Concat(rowFields.Select(f => (object)recordsForRows[i].Record[f.Name])));
                                          filteredRecords = records.Where(r => new NTuple<object>(listAllFormulaes.Select(f => r[f.Name])).Equals(objKey2));
                                         
                                         if (filteredRecords.Count() > 0)
