@@ -309,6 +309,7 @@ WriteLiteral(@"';
             }
             $scope.deleteRecord = function (recordToDelete) {
                 Engine.delete(recordToDelete, function (data) {
+                    data = data.Data;
 
                     if (data.ObjType == ""EventHandlerCreateRecord"") {
                         for (var i in $scope.EventHandlerActionsById[data.EventHandlerScheduler.Id].CreateRecord) {
@@ -712,7 +713,7 @@ WriteLiteral(@";
                         ""Yes"": function () {
                             Engine.delete($scope.actionRecordToDelete, function (data) {
                             
-                                  delete $scope.EventHandlerActionsById[data.Id];
+                                  delete $scope.EventHandlerActionsById[data.Data.Id];
                                   $scope.actionRecordToDelete = {};
                               //   $scope.getAllEventHandlerActions();
                                        $scope.$apply();
