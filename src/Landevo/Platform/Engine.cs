@@ -295,7 +295,7 @@ namespace Landevo.Platform
 
         private static string Now()
         {
-            return DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture);
+            return DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ss.fffZ", CultureInfo.InvariantCulture);
         }
 
         private static SqliteCommand Command(SqliteConnection connection, string sql, object[] args)

@@ -62,7 +62,10 @@ namespace Landevo.Platform.Web.Controllers
                     data = Error.Fail(parameters.GetString("message"), parameters.GetString("code"));
                     break;
                 case "EditLayout":
-                    data.Record = Engine.RetrieveById(session.Id, parameters.GetString("Id")).Data;
+                    var layout = parameters["Id"] == null ? Error.Ok(new JsonObject { { "ObjType", "Layout" } }) : Engine.RetrieveById(session.Id, parameters.GetString("Id"));
+                    if (!layout.Success)
+                        return ErrorPage(layout, session);
+                    data.Record = layout.Data;
                     break;
                 case "RecordWithName":
                     data.ObjectName = parameters.GetString("ObjectName") ?? first;

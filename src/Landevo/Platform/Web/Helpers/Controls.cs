@@ -46,10 +46,10 @@ namespace Landevo.Platform.Web.Helpers
             return new HtmlString(html.Append("</div>").ToString());
         }
 
-        /// <summary>The sections of the object's Layout, or one section of its non-system fields.</summary>
+        /// <summary>The sections of the object's Layout (the one changed last), or one section of its non-system fields.</summary>
         private JsonObject[] Sections(string objectName, System.Collections.Generic.Dictionary<string, JsonObject> fields)
         {
-            var layouts = Engine.Query(SessionId, "SELECT [Layout].Sections FROM [Layout] JOIN [ObjectDef] ON [Layout].Object = [ObjectDef].Id WHERE [ObjectDef].Name = @p0", DeletedOption.Nothing, objectName);
+            var layouts = Engine.Query(SessionId, "SELECT [Layout].Sections FROM [Layout] JOIN [ObjectDef] ON [Layout].Object = [ObjectDef].Id WHERE [ObjectDef].Name = @p0 ORDER BY [Layout].ModifiedOn DESC", DeletedOption.Nothing, objectName);
             var sections = layouts.Success ? ((JsonObject[])layouts.Data).Select(l => l.GetString("Sections")).FirstOrDefault(s => !string.IsNullOrEmpty(s)) : null;
             if (sections != null)
                 return ((object[])JsonObject.Parse(sections)).Cast<JsonObject>().ToArray();
