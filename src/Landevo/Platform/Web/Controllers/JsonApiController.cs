@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text;
 using System.Web.Mvc;
 using Landevo.Platform.Objects;
 using log4net;
@@ -106,6 +107,33 @@ namespace Landevo.Platform.Web.Controllers
                 return UnknownAction(request.GetString("action"));
             return Answer(Engine.CreateOrganization(data["org"] as JsonObject ?? new JsonObject(), data["user"] as JsonObject ?? new JsonObject(),
                 data["SendEmail"] is bool && (bool)data["SendEmail"], SystemVars.ApplicationPath));
+        }
+    }
+
+    public class ImportController : JsonApiController
+    {
+        /// <summary>ParseHeader {csvData}; or the file itself as application/octet-stream, with the headers action
+        /// (Save), mappingId and objectName. The page reads the file as a binary string, whose characters are the
+        /// file's bytes.</summary>
+        [HttpPost, ValidateInput(false)]
+        public ActionResult Index()
+        {
+            if (Request.Headers["action"] == "Save")
+            {
+                Request.InputStream.Position = 0;
+                var body = new StreamReader(Request.InputStream, Encoding.UTF8).ReadToEnd();
+                return Answer(Engine.QueueImport(SessionId, Request.Headers["mappingId"], Request.Headers["objectName"], FromBinaryString(body)));
+            }
+            var request = ReadBody();
+            if (request.GetString("action") != "ParseHeader")
+                return UnknownAction(request.GetString("action"));
+            var data = Payload(request) as JsonObject ?? new JsonObject();
+            return Answer(Engine.ParseCsvHeader(FromBinaryString(data.GetString("csvData") ?? "")));
+        }
+
+        private static string FromBinaryString(string text)
+        {
+            return Encoding.UTF8.GetString(Encoding.GetEncoding("ISO-8859-1").GetBytes(text));
         }
     }
 }
