@@ -58,12 +58,7 @@ namespace Landevo.Platform
             var user = string.IsNullOrEmpty(token) ? null : Read("SELECT * FROM [User] WHERE PasswordToken = @p0 AND IsDeleted = 0", token).FirstOrDefault();
             if (user == null)
                 return Error.Fail("This link is not valid or has already been used.", "InvalidToken");
-            var error = CheckNewPassword(data);
-            if (error != null)
-                return error;
-            Execute("UPDATE [User] SET PasswordHash = @p1, SecurityQuestion = @p2, SecurityAnswer = @p3, PasswordToken = NULL, ModifiedOn = @p4 WHERE Id = @p0",
-                user["Id"], HashPassword(data.GetString("NewPassword")), data.GetString("SecurityQuestion"), data.GetString("SecurityAnswer").Trim(), Now());
-            return Error.Ok(null, "Your password has been set.");
+            return StorePassword(user, data) ?? Error.Ok(null, "Your password has been set.");
         }
 
         /// <summary>OldPassword, NewPassword, ConfirmPassword, SecurityQuestion, SecurityAnswer of the signed-in user.</summary>
@@ -75,11 +70,9 @@ namespace Landevo.Platform
             var user = Read("SELECT * FROM [User] WHERE Id = @p0", session.LoggedInUser.Id).First();
             if (!VerifyPassword(data.GetString("OldPassword") ?? "", user.GetString("PasswordHash")))
                 return Error.Fail("The current password is not correct.", "WrongPassword");
-            var error = CheckNewPassword(data);
+            var error = StorePassword(user, data);
             if (error != null)
                 return error;
-            Execute("UPDATE [User] SET PasswordHash = @p1, SecurityQuestion = @p2, SecurityAnswer = @p3, ModifiedOn = @p4, ModifiedBy = @p0 WHERE Id = @p0",
-                user["Id"], HashPassword(data.GetString("NewPassword")), data.GetString("SecurityQuestion"), data.GetString("SecurityAnswer").Trim(), Now());
             session.LoggedInUser = ToUser(Read("SELECT * FROM [User] WHERE Id = @p0", user["Id"]).First());
             return Error.Ok(null, "Your password has been changed.");
         }
@@ -113,7 +106,9 @@ namespace Landevo.Platform
             }
         }
 
-        private static Error CheckNewPassword(JsonObject data)
+        /// <summary>Stores the user's new password (hashed) and security question and answer, and ends any
+        /// SetPassword link; or gives the Error that keeps them from being stored.</summary>
+        private static Error StorePassword(JsonObject user, JsonObject data)
         {
             if (string.IsNullOrEmpty(data.GetString("NewPassword")))
                 return Error.Fail("Please enter a new password.", "Invalid");
@@ -121,6 +116,8 @@ namespace Landevo.Platform
                 return Error.Fail("The new passwords do not match.", "Invalid");
             if (string.IsNullOrEmpty(data.GetString("SecurityQuestion")) || string.IsNullOrWhiteSpace(data.GetString("SecurityAnswer")))
                 return Error.Fail("Please choose a security question and give its answer.", "Invalid");
+            Execute("UPDATE [User] SET PasswordHash = @p1, SecurityQuestion = @p2, SecurityAnswer = @p3, PasswordToken = NULL, ModifiedOn = @p4, ModifiedBy = @p0 WHERE Id = @p0",
+                user["Id"], HashPassword(data.GetString("NewPassword")), data.GetString("SecurityQuestion"), data.GetString("SecurityAnswer").Trim(), Now());
             return null;
         }
 

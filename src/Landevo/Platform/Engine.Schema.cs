@@ -134,8 +134,7 @@ namespace Landevo.Platform
         {
             record["Id"] = keyPrefix + Guid.NewGuid().ToString("N").Substring(0, 14);
             record["CreatedOn"] = record["ModifiedOn"] = Now();
-            Execute(string.Format("INSERT INTO [{0}] ({1}) VALUES ({2})", objectName, string.Join(",", record.Keys.Select(k => "[" + k + "]")),
-                string.Join(",", record.Keys.Select((k, i) => "@p" + i))), record.Values.ToArray());
+            Insert(objectName, record);
         }
 
         /// <summary>The key prefix after the highest one in use: aaaz is followed by aaba.</summary>

@@ -262,8 +262,7 @@ namespace Landevo.Platform
                 values["CreatedOn"] = values["ModifiedOn"];
                 values["CreatedBy"] = userId;
                 values["IsDeleted"] = 0;
-                Execute(string.Format("INSERT INTO [{0}] ({1}) VALUES ({2})", meta.Name, string.Join(",", values.Keys.Select(k => "[" + k + "]")),
-                    string.Join(",", values.Keys.Select((k, i) => "@p" + i))), values.Values.ToArray());
+                Insert(meta.Name, values);
             }
             else if (Execute(string.Format("UPDATE [{0}] SET {1} WHERE Id = @p{2}", meta.Name, string.Join(",", values.Keys.Select((k, i) => "[" + k + "] = @p" + i)), values.Count),
                          values.Values.Concat(new object[] { id }).ToArray()) == 0)
@@ -291,6 +290,12 @@ namespace Landevo.Platform
                 default:
                     return value is string || value.GetType().IsPrimitive ? value : JsonObject.Serialize(value);
             }
+        }
+
+        private static void Insert(string objectName, IDictionary<string, object> values)
+        {
+            Execute(string.Format("INSERT INTO [{0}] ({1}) VALUES ({2})", objectName, string.Join(",", values.Keys.Select(k => "[" + k + "]")),
+                string.Join(",", values.Keys.Select((k, i) => "@p" + i))), values.Values.ToArray());
         }
 
         private static string Now()
