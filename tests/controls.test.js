@@ -111,7 +111,7 @@ test('EventHandlerManager creates a handler with an action, its field update, re
 	await page.goto(`${base}/EventHandlerManager?Id=${handler.Id}`);
 	await page.waitForSelector('td:has-text("Send Email")');
 	assert.strictEqual(await page.inputValue('[field=Label] input'), 'Welcome mail');
-	assert.ok(await page.isVisible('td:has-text("Create Record")'));
+	await page.waitForSelector('td:has-text("Create Record")');
 	assert.strictEqual(await page.$('td:has-text("Field Update")'), null);
 	const [action] = await query(`select Id from [EventHandlerScheduler] where EventHandler = '${handler.Id}'`);
 	const [mail] = await query(`select * from [EventHandlerSendEmail] where EventHandlerScheduler = '${action.Id}'`);

@@ -38,7 +38,7 @@ test('EditLayout lays out an object\'s fields in sections, saves, and shows them
 	const id = await page.evaluate(() => angular.element('.tabs').scope().record.Id);
 
 	await page.goto(`${base}/EditLayout/${id}`);
-	await page.waitForSelector('.section .pure-u-input');
+	await page.waitForSelector('.section label:text-is("Postal Code")');
 	assert.strictEqual(await page.inputValue('.section [enz-label] input'), 'Contact');
 	assert.deepStrictEqual(await page.$$eval('.section label', labels => labels.map(l => l.textContent)), ['Email', 'Postal Code']);
 	await page.click('#metadatatab');
