@@ -112,8 +112,8 @@ test('EventHandlerManager creates a handler with an action, its field update, re
 	await page.waitForSelector('td:has-text("Send Email")');
 	assert.strictEqual(await page.inputValue('[field=Label] input'), 'Welcome mail');
 	await page.waitForSelector('td:has-text("Create Record")');
-	assert.strictEqual(await page.$('td:has-text("Field Update")'), null);
 	const [action] = await query(`select Id from [EventHandlerScheduler] where EventHandler = '${handler.Id}'`);
+	assert.deepStrictEqual(await query(`select Id from [EventHandlerUpdateField] where EventHandlerScheduler = '${action.Id}'`), []);
 	const [mail] = await query(`select * from [EventHandlerSendEmail] where EventHandlerScheduler = '${action.Id}'`);
 	assert.deepStrictEqual(JSON.parse(mail.To), [{ EmailType: 'Email', Email: 'boss@test.example' }]);
 	const [created] = await query(`select * from [EventHandlerCreateRecord] where EventHandlerScheduler = '${action.Id}'`);
