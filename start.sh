@@ -40,5 +40,8 @@ CONF
 cd "$web"
 MONO_IOMAP=all fastcgi-mono-server4 /applications=/:"$web" /socket=tcp:127.0.0.1:"$fastcgi_port" > "$run/fastcgi.log" 2>&1 &
 fastcgi=$!
-trap 'kill $fastcgi 2>/dev/null; kill $(cat "$run/nginx.pid" 2>/dev/null) 2>/dev/null' EXIT INT TERM
-nginx -c "$run/nginx.conf"
+nginx -c "$run/nginx.conf" &
+server=$!
+# Both stop with this script; it waits in the background so that a TERM reaches the trap at once.
+trap 'kill $fastcgi $server 2>/dev/null' EXIT INT TERM
+wait $server
