@@ -57,6 +57,8 @@ namespace Landevo.Platform
             return GetSession(sessionId) == null ? Expired() : InstallModel(model);
         }
 
+        /// <summary>A system picklist record (PickListValues as JSON: {"Unrelated": [{Label, Value}]}). The pages pass
+        /// an empty context; system picklists are the same in every context.</summary>
         public static Error RetrieveSystemPicklist(string name, string context)
         {
             var rows = Read("SELECT * FROM [Picklist] WHERE Name = @p0 AND IsDeleted = 0", name);
@@ -75,7 +77,7 @@ namespace Landevo.Platform
             return Guarded(sessionId, () => Error.Ok(Select(sql, option, false, args)));
         }
 
-        /// <summary>Runs platform SQL and gives the rows as they are.</summary>
+        /// <summary>Runs platform SQL and gives the rows as they are, as JsonObject[] (the only resultType the pages ask for).</summary>
         public static Error QueryRaw(string sessionId, string sql, string resultType)
         {
             return Guarded(sessionId, () => Error.Ok(Select(sql, DeletedOption.Nothing, true)));
