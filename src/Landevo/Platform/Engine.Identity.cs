@@ -96,7 +96,7 @@ namespace Landevo.Platform
                 user["Name"] = user.GetString("Name") ?? (user.GetString("FirstName") + " " + user.GetString("LastName")).Trim();
                 var savedUser = SaveRecord(null, user, out created);
                 if (sendEmail)
-                    MailPasswordLink(Read("SELECT * FROM [User] WHERE Id = @p0", savedUser["Id"]).First(), linkBase);
+                    MailPasswordLink(savedUser, linkBase);
                 return Error.Ok(savedOrg, "The organization is registered. A link to set the password has been mailed to " + user.GetString("Email") + ".");
             }
             catch (Exception e)

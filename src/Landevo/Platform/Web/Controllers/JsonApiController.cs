@@ -1,11 +1,24 @@
 using System.IO;
 using System.Text;
+using System.Web;
 using System.Web.Mvc;
 using Landevo.Platform.Objects;
 using log4net;
 
 namespace Landevo.Platform.Web.Controllers
 {
+    /// <summary>The cookie that carries the signed-in session's Id.</summary>
+    internal static class SessionCookie
+    {
+        public const string Name = "SessionId";
+
+        public static string Read(HttpRequestBase request)
+        {
+            var cookie = request.Cookies[Name];
+            return cookie == null ? null : cookie.Value;
+        }
+    }
+
     /// <summary>The base of the api/ controllers: requests carry JSON {action, Data or data}, and every answer is
     /// a serialized Error.</summary>
     public abstract class JsonApiController : Controller
@@ -14,7 +27,7 @@ namespace Landevo.Platform.Web.Controllers
 
         protected string SessionId
         {
-            get { var cookie = Request.Cookies["SessionId"]; return cookie == null ? null : cookie.Value; }
+            get { return SessionCookie.Read(Request); }
         }
 
         /// <summary>The request's JSON body; an empty one reads as {}.</summary>

@@ -30,7 +30,7 @@ namespace Landevo.Platform.Web.Controllers
 
         private string SessionId
         {
-            get { var cookie = Request.Cookies["SessionId"]; return cookie == null ? null : cookie.Value; }
+            get { return SessionCookie.Read(Request); }
         }
 
         public ActionResult Page(string page, string first, string second)
@@ -55,7 +55,7 @@ namespace Landevo.Platform.Web.Controllers
                     return View(name, new JsonObject { { "Token", parameters["token"] } });
                 case "Signout":
                     Engine.Logout(SessionId);
-                    Response.Cookies.Add(new HttpCookie("SessionId", "") { Expires = DateTime.UtcNow.AddDays(-1), HttpOnly = true });
+                    Response.Cookies.Add(new HttpCookie(SessionCookie.Name, "") { Expires = DateTime.UtcNow.AddDays(-1), HttpOnly = true });
                     session = null;
                     break;
                 case "ViewError":
@@ -84,7 +84,7 @@ namespace Landevo.Platform.Web.Controllers
             var target = (json ? returnUrl.Substring(5) : returnUrl) ?? "home";
             if (error.Success)
             {
-                Response.Cookies.Add(new HttpCookie("SessionId", ((Session)error.Data).Id) { HttpOnly = true });
+                Response.Cookies.Add(new HttpCookie(SessionCookie.Name, ((Session)error.Data).Id) { HttpOnly = true });
                 Response.Cookies.Add(new HttpCookie("username", ((Session)error.Data).LoggedInUser.Username));
                 error.Data = target;
             }
