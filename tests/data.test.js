@@ -37,7 +37,7 @@ test('ApiTester sends its default GET and a POST to api/data and shows the answe
 	assert.strictEqual((await posted.json()).ErrorCode, 'UnknownAction');
 });
 
-test('MatrixReport counts the FieldDef records of each row and column', async () => {
+test('MatrixReport counts the FieldDef records of each row and column, with a subtotal for each column group', async () => {
 	await page.goto(`${base}/MatrixReport`);
 	const cells = async label => page.$$eval('table tr', (rows, label) => rows.map(r => [...r.children].map(c => c.textContent.trim()))
 		.find(r => r.includes(label) && r.includes('Record CountSum(Length)')), label);
@@ -45,6 +45,26 @@ test('MatrixReport counts the FieldDef records of each row and column', async ()
 	// The first column is DisplayAs Checkbox: one IsDeleted field, of the Boolean system type only.
 	assert.strictEqual(boolean[boolean.indexOf('Record CountSum(Length)') + 1], '1');
 	assert.strictEqual(dateTime[dateTime.indexOf('Record CountSum(Length)') + 1], '00');
+
+	// The table as a grid of cell texts, each cell in every column and row that it spans.
+	const grid = await page.$$eval('table tr', rows => {
+		const grid = rows.map(() => []);
+		rows.forEach((row, r) => [...row.children].forEach(cell => {
+			let c = 0;
+			while (grid[r][c] !== undefined) c++;
+			for (let i = 0; i < cell.rowSpan && grid[r + i]; i++)
+				for (let j = 0; j < cell.colSpan; j++) grid[r + i][c + j] = cell.innerText.trim().replace(/\n/g, ' ');
+		}));
+		return grid;
+	});
+	const last = grid[2].length - 1, booleans = grid.find(row => row[1] === 'Boolean');
+	assert.deepStrictEqual(grid.slice(4).map(row => row.length), grid.slice(4).map(() => last + 1));
+	assert.deepStrictEqual([grid[0][last], grid[1][last], booleans[last]], ['Text', 'SubTotal', 'Subtotal0 0']);
+	// The Checkbox group's subtotal counts every Checkbox field of the Boolean type.
+	const checkbox = grid[0].lastIndexOf('Checkbox');
+	const count = (await query("select Id from [FieldDef] where DisplayAs = 'Checkbox' and SystemType = 'Boolean' and CreatedBy is null")).Data.length;
+	assert.ok(count > 1);
+	assert.deepStrictEqual([grid[1][checkbox], booleans[checkbox]], ['SubTotal', `Subtotal${count} 0`]);
 });
 
 test('ScheduleReport shows the report\'s name, and a deleted report is left out of queries but found by Id', async () => {

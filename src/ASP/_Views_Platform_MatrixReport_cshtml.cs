@@ -54,6 +54,10 @@ namespace ASP
             }
             return rawResult.ToArray();
         }
+        // The column items and then an empty one, whose change of group writes the last column and its subtotals.
+        IEnumerable<GroupedData> WithEnd(GroupedData[] recordsForColumns){
+            return recordsForColumns.Concat(new[] { new GroupedData() { Record = new JsonObject() } });
+        }
 
         string showColumns(GroupedData[] recordsForColumns, SummaryFormula[] columnFields, SummaryFormula[] rowFields)
         {
@@ -73,7 +77,7 @@ namespace ASP
 
             span[columnFields.Length - 1] = place;
 
-            foreach (var item in recordsForColumns)
+            foreach (var item in WithEnd(recordsForColumns))
             {
                 for (int i = columnFields.Length - 1; i >= 0; i--)
                 {
@@ -118,7 +122,7 @@ namespace ASP
             }
 
             for(int i=0;i<columnFields.Length;i++){ 
-                sbs[i].AppendFormat("<td colspan=\"{0}\">{1}</td>\n</tr>",span[i],HttpUtility.HtmlEncode(last[i]));
+                sbs[i].Append("</tr>");
                 sbs[i].ToString();
                 if (i != 0)
                     sbs[0].AppendLine(sbs[i].ToString());
@@ -130,6 +134,8 @@ namespace ASP
         string showRows(SummaryFormula[] columnFields, SummaryFormula[] rowFields, SummaryFormula[] summaryFields,GroupedData[] recordsForColumns, JsonObject[] records ){
             
             var recordsForRows = GroupBy(records, rowFields);
+            if (recordsForRows.Length == 0)
+                return string.Empty;
             
             StringBuilder sb = new StringBuilder();
             string[] valueLast = new string[rowFields.Length];
@@ -166,7 +172,7 @@ namespace ASP
                      spanFirst = new int[columnFields.Length];
                      lastColumnItem = new string[columnFields.Length];
 
-                    foreach (var cItem in recordsForColumns)
+                    foreach (var cItem in WithEnd(recordsForColumns))
                     {
                        
                         for (int x = columnFields.Length - 1; x >= 0; x--)
@@ -185,12 +191,10 @@ namespace ASP
 
                                             var objKey = new NTuple<object>(lastColumnItem.Take(x)
                                                 .Concat(rowFields.Select(f => (object)recordsForRows[i].Record[f.Name])));
-                                            var filteredRecords = records.Where(r => new NTuple<object>(listAllFormulaes.Select(f => r[f.Name])).Equals(objKey));
+                                            var filteredRecords = records.Where(r => new NTuple<object>(columnFields.Take(x).Concat(rowFields).Select(f => r[f.Name])).Equals(objKey));
                                              if (filteredRecords.Count() > 0)
                                             {
-                                                var recordFirst = filteredRecords.First();
-
-                                                sb.AppendFormat("<td>Subtotal{0}</td>", string.Join("", summaryFields.Select(s => recordFirst[s.Name] + "<br />")));
+                                                sb.AppendFormat("<td>Subtotal{0}</td>", string.Join("", summaryFields.Select(s => filteredRecords.Sum(r => Convert.ToDecimal(r[s.Name])) + "<br />")));
                                             }
                                             else {
                                                 sb.AppendFormat("<td>Subtotal{0}</td>", string.Join("", summaryFields.Select(s => "0<br />")));
@@ -225,13 +229,11 @@ namespace ASP
 
                                         var objKey2 = new NTuple<object>(lastColumnItem.Take(x)
                                                         .Concat(rowFields.Select(f => (object)recordsForRows[i].Record[f.Name])));
-                                         filteredRecords = records.Where(r => new NTuple<object>(listAllFormulaes.Select(f => r[f.Name])).Equals(objKey2));
+                                         filteredRecords = records.Where(r => new NTuple<object>(columnFields.Take(x).Concat(rowFields).Select(f => r[f.Name])).Equals(objKey2));
                                         
                                         if (filteredRecords.Count() > 0)
                                         {
-                                            var recordFirst = filteredRecords.First();
-
-                                            sb.AppendFormat("<td>Subtotal{0}</td>", string.Join("", summaryFields.Select(s => recordFirst[s.Name] + "<br />")));
+                                            sb.AppendFormat("<td>Subtotal{0}</td>", string.Join("", summaryFields.Select(s => filteredRecords.Sum(r => Convert.ToDecimal(r[s.Name])) + "<br />")));
                                         }
                                         else
                                         {
@@ -267,7 +269,7 @@ namespace ASP
              spanFirst = new int[columnFields.Length];
              lastColumnItem = new string[columnFields.Length];
              
-             foreach (var cItem in recordsForColumns)
+             foreach (var cItem in WithEnd(recordsForColumns))
             {
                
                 for (int x = columnFields.Length - 1; x >= 0; x--)
@@ -285,12 +287,10 @@ namespace ASP
                                 {
                                     var objKey = new NTuple<object>(lastColumnItem.Take(x)
                                         .Concat(rowFields.Select(f => (object)recordsForRows[0].Record[f.Name])));
-                                    var filteredRecords = records.Where(r => new NTuple<object>(listAllFormulaes.Select(f => r[f.Name])).Equals(objKey));
+                                    var filteredRecords = records.Where(r => new NTuple<object>(columnFields.Take(x).Concat(rowFields).Select(f => r[f.Name])).Equals(objKey));
                                     if (filteredRecords.Count() > 0)
                                     {
-                                        var recordFirst = filteredRecords.First();
-
-                                        sb.AppendFormat("<td>Subtotal{0}</td>", string.Join("", summaryFields.Select(s => recordFirst[s.Name] + "<br />")));
+                                        sb.AppendFormat("<td>Subtotal{0}</td>", string.Join("", summaryFields.Select(s => filteredRecords.Sum(r => Convert.ToDecimal(r[s.Name])) + "<br />")));
                                     }
                                     else
                                     {
@@ -328,12 +328,10 @@ namespace ASP
 
                                 var objKey2 = new NTuple<object>(lastColumnItem.Take(x)
                                                 .Concat(rowFields.Select(f => (object)recordsForRows[0].Record[f.Name])));
-                                var filteredRecords2 = records.Where(r => new NTuple<object>(listAllFormulaes.Select(f => r[f.Name])).Equals(objKey2));
+                                var filteredRecords2 = records.Where(r => new NTuple<object>(columnFields.Take(x).Concat(rowFields).Select(f => r[f.Name])).Equals(objKey2));
                                 if (filteredRecords2.Count() > 0)
                                 {
-                                    var recordFirst = filteredRecords2.First();
-
-                                    sb.AppendFormat("<td>Subtotal{0}</td>", string.Join("", summaryFields.Select(s => recordFirst[s.Name] + "<br />")));
+                                    sb.AppendFormat("<td>Subtotal{0}</td>", string.Join("", summaryFields.Select(s => filteredRecords2.Sum(r => Convert.ToDecimal(r[s.Name])) + "<br />")));
                                 }
                                 else
                                 {
