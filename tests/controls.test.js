@@ -111,6 +111,8 @@ test('EventHandlerManager creates a handler with an action, its field update, re
 	await page.goto(`${base}/EventHandlerManager?Id=${handler.Id}`);
 	await page.waitForSelector('td:has-text("Send Email")');
 	assert.strictEqual(await page.inputValue('[field=Label] input'), 'Welcome mail');
+	// The users to mail come with their names and addresses, not with their other fields.
+	assert.ok(!(await (await request.get(`${base}/EventHandlerManager`)).text()).includes('SecurityAnswer'));
 	await page.waitForSelector('td:has-text("Create Record")');
 	const [action] = await query(`select Id from [EventHandlerScheduler] where EventHandler = '${handler.Id}'`);
 	assert.deepStrictEqual(await query(`select Id from [EventHandlerUpdateField] where EventHandlerScheduler = '${action.Id}'`), []);

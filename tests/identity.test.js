@@ -79,6 +79,7 @@ test('an expired session asks for the password again and the page goes on', asyn
 	await page.goto(`${base}/ChangePassword`);
 	const other = await context.newPage();
 	await other.goto(`${base}/Signout`);
+	await page.fill('#securityAnswer', user.answer);
 	await page.fill('#oldPassword', user.password);
 	await page.fill('#newPassword', 'Next-2');
 	await page.fill('#confirmPassword', 'Next-2');
@@ -98,7 +99,9 @@ test('ChangePassword changes the password and question, and refuses a wrong curr
 	await signInWithForm(page, user);
 	await page.waitForURL(/\/home$/);
 	await page.goto(`${base}/ChangePassword`);
-	assert.strictEqual(await page.inputValue('#securityAnswer'), user.answer);
+	// The stored answer is not sent to the page: the user gives it again.
+	assert.strictEqual(await page.inputValue('#securityAnswer'), '');
+	await page.fill('#securityAnswer', user.answer);
 	await page.fill('#oldPassword', 'wrong');
 	await page.fill('#newPassword', 'Changed-3');
 	await page.fill('#confirmPassword', 'Changed-3');

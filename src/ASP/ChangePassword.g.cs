@@ -246,14 +246,13 @@ WriteLiteral(">\r\n\t\tvar appChangePassword = angular.module('AppChangePassword
 WriteLiteral("', SecurityAnswer: '");
 
 #line 62 "..\..\Views\Platform\ChangePassword.cshtml"
-                                                                                                                                Write(HttpUtility.JavaScriptStringEncode(Model.Session.LoggedInUser.SecurityAnswer));
 
 #line default
 #line hidden
 WriteLiteral("', };\r\n\t\t\tvar picklist = ");
 
 #line 63 "..\..\Views\Platform\ChangePassword.cshtml"
-       Write(Html.Raw(JsonObject.Serialize(Engine.RetrieveSystemPicklist("SecurityQuestions", string.Empty).Data)));
+       Write(Html.Raw(JsonObject.SerializeForScript(Engine.RetrieveSystemPicklist("SecurityQuestions", string.Empty).Data)));
 
 #line default
 #line hidden

@@ -535,7 +535,7 @@ WriteLiteral(@"';
 #line hidden
 
 #line 461 "..\..\Platform\EventHandlerManager.cshtml"
-                          Write(Html.Raw(JsonObject.Serialize((Engine.Query(Model.Session.Id, "Select * From [User]", DeletedOption.Nothing).Data))));
+                          Write(Html.Raw(JsonObject.SerializeForScript((Engine.Query(Model.Session.Id, "Select Id, Name, Email From [User]", DeletedOption.Nothing).Data))));
 
 #line default
 #line hidden

@@ -61,7 +61,7 @@ namespace ASP
             WriteLiteral(" language=\"javascript\"");
             WriteLiteral(">\r\n\tvar Layout = angular.module('Layout', ['enz.controls', 'enz.layout']);\r\n\tLayout.controller('LayoutController',['$scope', '$filter', function ($scope, $filter) {\r\n\t\t$scope.record = ");
 
-Write(Html.Raw(JsonObject.Serialize(this.Model.Data.Record)));
+Write(Html.Raw(JsonObject.SerializeForScript(this.Model.Data.Record)));
 
 WriteLiteral(";\r\n\t\t\r\n\t\t$scope.save = function(){\r\n\t\t\tEngine.save($scope.record, function (error) {\r\n\t\t\t\tif (error.Success){\r\n\t\t\t\t\t$scope.record = error.Data;\r\n\t\t\t\t\t$scope.$broadcast('setPristine', $scope.record);\r\n\t\t\t\t}\r\n\t\t\t});\r\n\t\t}\r\n\t}\r\n\t]);\r\n\t$(function () {\r\n\t\t$('.tabs').tabs();\r\n\t});\r\n\r\n</script>\r\n");
         }

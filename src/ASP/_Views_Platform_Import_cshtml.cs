@@ -191,7 +191,7 @@ WriteLiteral("\r\n<script lang=\"javascript\">\r\n\t\r\n\tfunction ImportControl
             #line hidden
             
             #line 173 "Views/Platform/Import.cshtml"
-                    Write(Html.Raw(Landevo.Platform.Objects.JsonObject.Serialize(Landevo.Platform.Engine.GetAllObjectDef(Model.Session.Id, DeletedOption.NoneAndDeleted).Data)));
+                    Write(Html.Raw(Landevo.Platform.Objects.JsonObject.SerializeForScript(Landevo.Platform.Engine.GetAllObjectDef(Model.Session.Id, DeletedOption.NoneAndDeleted).Data)));
 
             
             #line default

@@ -160,7 +160,7 @@ WriteLiteral(">\r\n        function ResetPasswordController($scope, $http) {\r\n
 
             
             #line 57 "..\..\Views\Platform\SetPassword.cshtml"
-                    Write(Html.Raw(Landevo.Platform.Objects.JsonObject.Serialize(Model)));
+                    Write(Html.Raw(Landevo.Platform.Objects.JsonObject.SerializeForScript(Model)));
 
             
             #line default
@@ -169,7 +169,7 @@ WriteLiteral(";\r\n            var picklist = ");
 
             
             #line 58 "..\..\Views\Platform\SetPassword.cshtml"
-                     Write(Html.Raw(JsonObject.Serialize(Engine.RetrieveSystemPicklist("SecurityQuestions", string.Empty).Data)));
+                     Write(Html.Raw(JsonObject.SerializeForScript(Engine.RetrieveSystemPicklist("SecurityQuestions", string.Empty).Data)));
 
             
             #line default

@@ -127,7 +127,7 @@ WriteLiteral(">\r\n\tvar controls = angular.module(\"controls\", [\"enz.controls
 
 	
 	#line 31 "..\..\Views\Platform\TestControls.cshtml"
-Write(Html.Raw(JsonObject.Serialize(Engine.Query(Model.Session.Id, "Select * From [FieldDef] Where ObjectName = 'FieldDef' and Name = 'Name'").Data)));
+Write(Html.Raw(JsonObject.SerializeForScript(Engine.Query(Model.Session.Id, "Select * From [FieldDef] Where ObjectName = 'FieldDef' and Name = 'Name'").Data)));
 
 	
 	#line default

@@ -13,6 +13,7 @@ namespace Landevo.Platform.Objects
     public class JsonObject : DynamicObject, IDictionary<string, object>
     {
         private static readonly JsonSerializerSettings Settings = new JsonSerializerSettings { DateParseHandling = DateParseHandling.None };
+        private static readonly JsonSerializerSettings ScriptSettings = new JsonSerializerSettings { StringEscapeHandling = StringEscapeHandling.EscapeHtml };
         private readonly Dictionary<string, object> _values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 
         public object this[string key]
@@ -31,6 +32,13 @@ namespace Landevo.Platform.Objects
         public static string Serialize(object value)
         {
             return JsonConvert.SerializeObject(value, Settings);
+        }
+
+        /// <summary>JSON to write inside a page's script block: the &lt;, &gt;, &amp; and quotes of its strings are
+        /// escaped, so that no value can end the block.</summary>
+        public static string SerializeForScript(object value)
+        {
+            return JsonConvert.SerializeObject(value, ScriptSettings);
         }
 
         /// <summary>Parses JSON text into JsonObject, object[] and plain values.</summary>

@@ -69,8 +69,8 @@ namespace Landevo.Platform.Web.Helpers
                 "<script>App.controller('{0}', ['$scope', function ($scope) {{\n" +
                 "\t$scope.rows = {1};\n\t$scope.gridOptions = {{ data: 'rows', columnDefs: {2}, enableColumnResize: true }};\n" +
                 "\tif (!{3}) $('#error{0}').html({4}).errorMessage();\n}}]);</script>",
-                id, JsonObject.Serialize(error.Success ? error.Data : new object[0]), JsonObject.Serialize(columns),
-                error.Success ? "true" : "false", JsonObject.Serialize(error.ErrorMessage)));
+                id, JsonObject.SerializeForScript(error.Success ? error.Data : new object[0]), JsonObject.SerializeForScript(columns),
+                error.Success ? "true" : "false", JsonObject.SerializeForScript(error.ErrorMessage)));
         }
     }
 }
