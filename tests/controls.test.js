@@ -83,7 +83,9 @@ test('EventHandlerManager creates a handler with an action, its field update, re
 	await page.click('text=New Field Update');
 	await page.selectOption('#dialogUpdateField select >> nth=0', { label: 'FirstName' });
 	await page.selectOption('#dialogUpdateField select >> nth=1', { label: 'LastName' });
+	await page.fill('#txtFieldUpdateValue', 'Dear');
 	await page.click('#dialogUpdateField .pure-button:text-is("Add")');
+	assert.strictEqual((await page.textContent('#dialogUpdateField tbody td >> nth=1')).trim(), 'Dear LastName');
 	await page.click('#dialogUpdateField button:text-is("save")');
 	await page.waitForSelector('td:has-text("Field Update")');
 
@@ -93,9 +95,22 @@ test('EventHandlerManager creates a handler with an action, its field update, re
 	await page.waitForSelector('#dialogCreateRecord select >> nth=1 >> option:has-text("City")', { state: 'attached' });
 	await page.selectOption('#dialogCreateRecord select >> nth=1', { label: 'City' });
 	await page.selectOption('#dialogCreateRecord select >> nth=2', { label: 'Email' });
+	await page.fill('#txtAreaCreateRecord', 'Branch of');
 	await page.click('#dialogCreateRecord .pure-button:text-is("Add")');
 	await page.click('#dialogCreateRecord button:text-is("save")');
 	await page.waitForSelector('td:has-text("Create Record")');
+	// After an edit, New Create Record makes another record, with the fields of its own object only.
+	await page.click('tr:has-text("Create Record") >> text=Edit');
+	await page.click('#dialogCreateRecord button:text-is("Cancel")');
+	await page.click('text=New Create Record');
+	await page.selectOption('#dialogCreateRecord [field=ObjectName] select', { label: 'User' });
+	await page.waitForSelector('#dialogCreateRecord select >> nth=1 >> option:has-text("FirstName")', { state: 'attached' });
+	assert.strictEqual(await page.locator('#dialogCreateRecord select >> nth=1 >> option:has-text("City")').count(), 0);
+	await page.selectOption('#dialogCreateRecord select >> nth=1', { label: 'FirstName' });
+	await page.selectOption('#dialogCreateRecord select >> nth=2', { label: 'Name' });
+	await page.click('#dialogCreateRecord .pure-button:text-is("Add")');
+	await page.click('#dialogCreateRecord button:text-is("save")');
+	await page.waitForSelector('td:has-text("Create Record") >> nth=1');
 
 	await page.click('text=New Email');
 	await page.fill('#dialogSendEmail [send-email] >> nth=1 >> input', 'boss@test.example');
@@ -118,6 +133,7 @@ test('EventHandlerManager creates a handler with an action, its field update, re
 	assert.deepStrictEqual(await query(`select Id from [EventHandlerUpdateField] where EventHandlerScheduler = '${action.Id}'`), []);
 	const [mail] = await query(`select * from [EventHandlerSendEmail] where EventHandlerScheduler = '${action.Id}'`);
 	assert.deepStrictEqual(JSON.parse(mail.To), [{ EmailType: 'Email', Email: 'boss@test.example' }]);
-	const [created] = await query(`select * from [EventHandlerCreateRecord] where EventHandlerScheduler = '${action.Id}'`);
-	assert.deepStrictEqual([created.ObjectName.Name, JSON.parse(created.Fields)], ['Organization', { City: ' Email ' }]);
+	const created = await query(`select * from [EventHandlerCreateRecord] where EventHandlerScheduler = '${action.Id}'`);
+	assert.deepStrictEqual(created.map(record => [record.ObjectName.Name, JSON.parse(record.Fields)]).sort(),
+		[['Organization', { City: 'Branch of Email ' }], ['User', { FirstName: ' Name ' }]]);
 });

@@ -384,11 +384,11 @@ WriteLiteral(@"';
             var strtext="""";
             if(selectdFieldToUpdate != undefined && selectdFieldToUpdate != null){
                 
-                if(fieldValue== undefined || fieldValue==null){
-                    strtext  = txtarea.value.substring(0, txtarea.selectionstart) + ' ' + fieldValue + ' ' + txtarea.value.substring(txtarea.selectionend);
+                if(fieldValue != undefined && fieldValue != null){
+                    strtext  = txtarea.value.substring(0, txtarea.selectionStart) + ' ' + fieldValue + ' ' + txtarea.value.substring(txtarea.selectionEnd);
                 }else
                 {
-                    strtext = fieldValue;
+                    strtext = txtarea.value;
                 }
 
                 
@@ -396,7 +396,7 @@ WriteLiteral(@"';
                 for (var i in $scope.EventHandlerActionsById[$scope.fieldUpdateRecord.EventHandlerScheduler.Id].FieldUpdate) {
                    
                     if (angular.equals($scope.EventHandlerActionsById[$scope.fieldUpdateRecord.EventHandlerScheduler.Id].FieldUpdate[i].Field.Id, selectdFieldToUpdate.Id)) {
-                        $scope.EventHandlerActionsById[$scope.fieldUpdateRecord.EventHandlerScheduler.Id].FieldUpdate[i].Value = fieldValue;
+                        $scope.EventHandlerActionsById[$scope.fieldUpdateRecord.EventHandlerScheduler.Id].FieldUpdate[i].Value = strtext;
                         $scope.EventHandlerActionsById[$scope.fieldUpdateRecord.EventHandlerScheduler.Id].FieldUpdate[i].Name = selectdFieldToUpdate.Name;
                         hasField = true;
                     }
@@ -439,6 +439,9 @@ WriteLiteral(@"';
         $scope.createRecord[""Name""] = 'Create Record';
         $scope.showCreateRecordDialog = function (record) {
             $(""#dialogCreateRecord"").dialog(""open"");
+            $scope.createRecord = {};
+            $scope.createRecord[""ObjType""] = ""EventHandlerCreateRecord"";
+            $scope.createRecord[""Name""] = 'Create Record';
             $scope.createRecord.Fields = {};
              $scope.createRecord[""EventHandlerScheduler""] = record.Id;
 
@@ -455,6 +458,7 @@ WriteLiteral(@"';
 
                     if (data.Success) {
                         $scope.CreateRecordObjectFields.Fields = data.Data;
+                        $scope.CreateRecordObjectFields.NonSystemFields = [];
                         for (var i in data.Data) {
                             if (!data.Data[i].IsSystemField) {
                                 $scope.CreateRecordObjectFields.NonSystemFields.push(data.Data[i]);
@@ -473,8 +477,8 @@ WriteLiteral(@"';
            
           if (!angular.equals($scope.CreateRecordObjectFields.selectedField,undefined)) {
               
-              if (!angular.equals($scope.CreateRecordObjectFields.selectedFieldValue, undefined)) {
-                    $scope.CreateRecordObjectFields.textFieldValue = txtarea.value.substring(0, txtarea.selectionstart) + ' ' + $scope.CreateRecordObjectFields.selectedFieldValue.Name + ' ' + txtarea.value.substring(txtarea.selectionend);
+              if (!angular.equals($scope.CreateRecordObjectFields.selectedFieldValue, undefined) && !angular.equals($scope.CreateRecordObjectFields.selectedFieldValue, null)) {
+                    $scope.CreateRecordObjectFields.textFieldValue = txtarea.value.substring(0, txtarea.selectionStart) + ' ' + $scope.CreateRecordObjectFields.selectedFieldValue.Name + ' ' + txtarea.value.substring(txtarea.selectionEnd);
                     $scope.createRecord.Fields[$scope.CreateRecordObjectFields.selectedField.Name] = $scope.CreateRecordObjectFields.textFieldValue;
                 }
 
