@@ -402,7 +402,7 @@ Write(RenderSection("scripts", false));
             
             #line default
             #line hidden
-			WriteLiteral(";\r\n");
+			WriteLiteral("\r\n");
 
 			WriteLiteral("\t");
 
@@ -413,7 +413,7 @@ Write(RenderSection("ftpAttachments", false));
             
             #line default
             #line hidden
-			WriteLiteral(";\r\n\r\n</head>\r\n<body>\r\n");
+			WriteLiteral("\r\n\r\n</head>\r\n<body>\r\n");
 
             
             #line 56 "..\..\Views\Shared\_Layout.cshtml"
@@ -774,7 +774,7 @@ Write(RenderBody());
 
 			WriteLiteral(" type=\"search\"");
 
-			WriteLiteral(" clsss=\"pure-input-rounded\"");
+			WriteLiteral(" class=\"pure-input-rounded\"");
 
 			WriteLiteral(" placeholder=\"Search\"");
 

@@ -22,7 +22,6 @@ Write(Model.Controls.PageViewByName("RecordWithName", Model.Data.ObjectName, Mod
             
             #line default
             #line hidden
-WriteLiteral(";");
 
         }
     }
