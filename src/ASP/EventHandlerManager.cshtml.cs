@@ -11,12 +11,8 @@ using Landevo.Platform.Objects;
 using Landevo.Platform.Web.UI;
 
 namespace ASP {
-    using System;
-    using System.Linq;
-    using System.Web;
     using System.Web.Security;
     using System.Web.UI;
-    using System.Web.WebPages;
     using RazorGenerator.Mvc;
     
     [PageVirtualPath("~/Views/Platform/EventHandlerManager.cshtml")]

@@ -17,7 +17,6 @@ namespace ASP
     using System.Web.Security;
     using System.Web.UI;
     using System.Web.WebPages;
-    using System.Collections.Generic;
     using System.Data;
     
     using Landevo.Platform;
