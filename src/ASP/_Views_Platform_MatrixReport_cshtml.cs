@@ -122,7 +122,6 @@ namespace ASP
 
             for(int i=0;i<columnFields.Length;i++){ 
                 sbs[i].Append("</tr>");
-                sbs[i].ToString();
                 if (i != 0)
                     sbs[0].AppendLine(sbs[i].ToString());
             }
@@ -189,7 +188,7 @@ namespace ASP
                                         {
 
                                             var objKey = new NTuple<object>(lastColumnItem.Take(x)
-                                                .Concat(rowFields.Select(f => (object)recordsForRows[i].Record[f.Name])));
+                                                .Concat(rowFields.Select(f => recordsForRows[i].Record[f.Name])));
                                             var filteredRecords = records.Where(r => new NTuple<object>(columnFields.Take(x).Concat(rowFields).Select(f => r[f.Name])).Equals(objKey));
                                              if (filteredRecords.Count() > 0)
                                             {
@@ -212,7 +211,7 @@ namespace ASP
                                
                                 if (null != lastColumnItem[x])
                                 {
-                                    var objKey = new NTuple<object>(lastColumnItem.Take(x + 1).Concat(rowFields.Select(f => (object)recordsForRows[i].Record[f.Name])));
+                                    var objKey = new NTuple<object>(lastColumnItem.Take(x + 1).Concat(rowFields.Select(f => recordsForRows[i].Record[f.Name])));
                                     var filteredRecords = records.Where(r => new NTuple<object>(listAllFormulaes.Select(f => r[f.Name])).Equals(objKey));
                                     if (filteredRecords.Count() > 0)
                                     {
@@ -227,7 +226,7 @@ namespace ASP
                                     {
 
                                         var objKey2 = new NTuple<object>(lastColumnItem.Take(x)
-                                                        .Concat(rowFields.Select(f => (object)recordsForRows[i].Record[f.Name])));
+                                                        .Concat(rowFields.Select(f => recordsForRows[i].Record[f.Name])));
                                          filteredRecords = records.Where(r => new NTuple<object>(columnFields.Take(x).Concat(rowFields).Select(f => r[f.Name])).Equals(objKey2));
                                         
                                         if (filteredRecords.Count() > 0)
@@ -285,7 +284,7 @@ namespace ASP
                                     && columnFields.Length > 1)
                                 {
                                     var objKey = new NTuple<object>(lastColumnItem.Take(x)
-                                        .Concat(rowFields.Select(f => (object)recordsForRows[0].Record[f.Name])));
+                                        .Concat(rowFields.Select(f => recordsForRows[0].Record[f.Name])));
                                     var filteredRecords = records.Where(r => new NTuple<object>(columnFields.Take(x).Concat(rowFields).Select(f => r[f.Name])).Equals(objKey));
                                     if (filteredRecords.Count() > 0)
                                     {
@@ -309,7 +308,7 @@ namespace ASP
                         
                         if (null != lastColumnItem[x])
                         {
-                            var objKey = new NTuple<object>(lastColumnItem.Take(x + 1).Concat(rowFields.Select(f => (object)recordsForRows[0].Record[f.Name])));
+                            var objKey = new NTuple<object>(lastColumnItem.Take(x + 1).Concat(rowFields.Select(f => recordsForRows[0].Record[f.Name])));
                             var filteredRecords = records.Where(r => new NTuple<object>(listAllFormulaes.Select(f => r[f.Name])).Equals(objKey));
                             if (filteredRecords.Count() > 0)
                             {
@@ -326,7 +325,7 @@ namespace ASP
                             {
 
                                 var objKey2 = new NTuple<object>(lastColumnItem.Take(x)
-                                                .Concat(rowFields.Select(f => (object)recordsForRows[0].Record[f.Name])));
+                                                .Concat(rowFields.Select(f => recordsForRows[0].Record[f.Name])));
                                 var filteredRecords2 = records.Where(r => new NTuple<object>(columnFields.Take(x).Concat(rowFields).Select(f => r[f.Name])).Equals(objKey2));
                                 if (filteredRecords2.Count() > 0)
                                 {
