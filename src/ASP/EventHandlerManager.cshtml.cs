@@ -376,7 +376,6 @@ WriteLiteral(@"';
           
             //angular.element(""#txtFieldUpdateValue"").focus();
             var txtarea = document.getElementById(""txtFieldUpdateValue""); 
-            txtarea.selectionstart;
             var strtext="""";
             if(selectdFieldToUpdate != undefined && selectdFieldToUpdate != null){
                 
@@ -469,7 +468,6 @@ WriteLiteral(@"';
         });
         $scope.addCreateRecordField = function () {
             var txtarea = document.getElementById(""txtAreaCreateRecord""); 
-            txtarea.selectionstart;
            
           if (!angular.equals($scope.CreateRecordObjectFields.selectedField,undefined)) {
               
@@ -535,7 +533,7 @@ WriteLiteral(@"';
 #line hidden
 
 #line 461 "..\..\Platform\EventHandlerManager.cshtml"
-                          Write(Html.Raw(JsonObject.SerializeForScript((Engine.Query(Model.Session.Id, "Select Id, Name, Email From [User]", DeletedOption.Nothing).Data))));
+                          Write(Html.Raw(JsonObject.SerializeForScript(Engine.Query(Model.Session.Id, "Select Id, Name, Email From [User]", DeletedOption.Nothing).Data)));
 
 #line default
 #line hidden
