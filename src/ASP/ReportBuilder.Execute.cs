@@ -2,7 +2,7 @@
 
 namespace ASP
 {
-    // The missing half of the partial view class: a placeholder page, as SAMLLogin's is.
+    // The ReportBuilder page's body: its title and heading only, as SAMLLogin's is.
     public partial class _Views_Platform_ReportBuilder_cshtml
     {
         public _Views_Platform_ReportBuilder_cshtml()
