@@ -140,7 +140,7 @@ namespace Landevo.Platform
             return new User
             {
                 Id = row.GetString("Id"), Username = row.GetString("Username"), Name = row.GetString("Name"), Email = row.GetString("Email"),
-                SecurityQuestion = row.GetString("SecurityQuestion"), SecurityAnswer = row.GetString("SecurityAnswer")
+                SecurityQuestion = row.GetString("SecurityQuestion")
             };
         }
 

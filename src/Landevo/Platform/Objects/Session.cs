@@ -17,7 +17,6 @@ namespace Landevo.Platform.Objects
         public string Name { get; set; }
         public string Email { get; set; }
         public string SecurityQuestion { get; set; }
-        public string SecurityAnswer { get; set; }
     }
 
     /// <summary>A Report record, as Engine.RetrieveById gives it.</summary>
