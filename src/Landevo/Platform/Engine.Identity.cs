@@ -80,7 +80,7 @@ namespace Landevo.Platform
         /// <summary>Registers an organization and its first user, and mails the user a SetPassword link.</summary>
         public static Error CreateOrganization(JsonObject org, JsonObject user, bool sendEmail, string linkBase)
         {
-            try
+            return Caught(() =>
             {
                 if (string.IsNullOrEmpty(user.GetString("Username")) || string.IsNullOrEmpty(user.GetString("Email")))
                     return Error.Fail("The user needs a username and an email.", "Invalid");
@@ -98,12 +98,7 @@ namespace Landevo.Platform
                 if (sendEmail)
                     MailPasswordLink(savedUser, linkBase);
                 return Error.Ok(savedOrg, "The organization is registered. A link to set the password has been mailed to " + user.GetString("Email") + ".");
-            }
-            catch (Exception e)
-            {
-                Log.Warn(e.Message, e);
-                return Error.FromException(e);
-            }
+            });
         }
 
         /// <summary>Stores the user's new password (hashed) and security question and answer, and ends any
@@ -146,18 +141,21 @@ namespace Landevo.Platform
 
         private static string NewToken()
         {
-            var bytes = new byte[16];
+            return BitConverter.ToString(RandomBytes(16)).Replace("-", "").ToLowerInvariant();
+        }
+
+        private static byte[] RandomBytes(int count)
+        {
+            var bytes = new byte[count];
             using (var random = RandomNumberGenerator.Create())
                 random.GetBytes(bytes);
-            return BitConverter.ToString(bytes).Replace("-", "").ToLowerInvariant();
+            return bytes;
         }
 
         /// <summary>PBKDF2 with a random salt, kept as "salt:hash" in base 64.</summary>
         private static string HashPassword(string password)
         {
-            var salt = new byte[16];
-            using (var random = RandomNumberGenerator.Create())
-                random.GetBytes(salt);
+            var salt = RandomBytes(16);
             using (var pbkdf2 = new Rfc2898DeriveBytes(password, salt, 10000))
                 return Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(pbkdf2.GetBytes(32));
         }

@@ -132,7 +132,7 @@ namespace Landevo.Platform
 
         private static void InsertMetadata(string objectName, string keyPrefix, JsonObject record)
         {
-            record["Id"] = keyPrefix + Guid.NewGuid().ToString("N").Substring(0, 14);
+            record["Id"] = NewId(keyPrefix);
             record["CreatedOn"] = record["ModifiedOn"] = Now();
             Insert(objectName, record);
         }

@@ -162,8 +162,12 @@ namespace Landevo.Platform
         /// <summary>Runs a call for a signed-in session, and turns a failure into an Error.</summary>
         private static Error Guarded(string sessionId, Func<Error> call)
         {
-            if (GetSession(sessionId) == null)
-                return Expired();
+            return GetSession(sessionId) == null ? Expired() : Caught(call);
+        }
+
+        /// <summary>Runs a call, and turns a failure into an Error.</summary>
+        private static Error Caught(Func<Error> call)
+        {
             try
             {
                 return call();
@@ -259,7 +263,7 @@ namespace Landevo.Platform
             created = string.IsNullOrEmpty(id);
             if (created)
             {
-                id = meta.KeyPrefix + Guid.NewGuid().ToString("N").Substring(0, 14);
+                id = NewId(meta.KeyPrefix);
                 values["Id"] = id;
                 values["CreatedOn"] = values["ModifiedOn"];
                 values["CreatedBy"] = userId;
@@ -298,6 +302,11 @@ namespace Landevo.Platform
         {
             Execute(string.Format("INSERT INTO [{0}] ({1}) VALUES ({2})", objectName, string.Join(",", values.Keys.Select(k => "[" + k + "]")),
                 string.Join(",", values.Keys.Select((k, i) => "@p" + i))), values.Values.ToArray());
+        }
+
+        private static string NewId(string keyPrefix)
+        {
+            return keyPrefix + Guid.NewGuid().ToString("N").Substring(0, 14);
         }
 
         private static string Now()
