@@ -30,11 +30,17 @@ namespace Landevo.Platform.Web.Controllers
             get { return SessionCookie.Read(Request); }
         }
 
+        /// <summary>The request's body as UTF-8 text.</summary>
+        protected string ReadText()
+        {
+            Request.InputStream.Position = 0;
+            return new StreamReader(Request.InputStream, Encoding.UTF8).ReadToEnd();
+        }
+
         /// <summary>The request's JSON body; an empty one reads as {}.</summary>
         protected JsonObject ReadBody()
         {
-            Request.InputStream.Position = 0;
-            var text = new StreamReader(Request.InputStream).ReadToEnd();
+            var text = ReadText();
             return string.IsNullOrWhiteSpace(text) ? new JsonObject() : (JsonObject.Parse(text) as JsonObject ?? new JsonObject());
         }
 
@@ -132,11 +138,7 @@ namespace Landevo.Platform.Web.Controllers
         public ActionResult Index()
         {
             if (Request.Headers["action"] == "Save")
-            {
-                Request.InputStream.Position = 0;
-                var body = new StreamReader(Request.InputStream, Encoding.UTF8).ReadToEnd();
-                return Answer(Engine.QueueImport(SessionId, Request.Headers["mappingId"], Request.Headers["objectName"], FromBinaryString(body)));
-            }
+                return Answer(Engine.QueueImport(SessionId, Request.Headers["mappingId"], Request.Headers["objectName"], FromBinaryString(ReadText())));
             var request = ReadBody();
             if (request.GetString("action") != "ParseHeader")
                 return UnknownAction(request.GetString("action"));
