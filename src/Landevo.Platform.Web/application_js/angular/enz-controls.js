@@ -2,32 +2,33 @@
 (function () {
 	var controls = angular.module('enz.controls', []);
 
-	// The FieldDefs of an object by lower-case name, fetched once per object.
-	controls.factory('enzFieldDefs', ['$http', function ($http) {
+	// A function of an object's name that fetches with fetch(objectName) once per object and keeps the promise.
+	function perObject(fetch) {
 		var cache = {};
 		return function (objectName) {
 			var key = objectName.toLowerCase();
-			if (!cache[key])
-				cache[key] = $http.get(Engine.PlatformPath + '/api/fieldDef?object=' + encodeURIComponent(objectName)).then(function (response) {
-					var defs = {};
-					angular.forEach(response.data.Data || [], function (def) { defs[def.Name.toLowerCase()] = def; });
-					return defs;
-				});
-			return cache[key];
+			return cache[key] || (cache[key] = fetch(objectName));
 		};
+	}
+
+	// The FieldDefs of an object by lower-case name, fetched once per object.
+	controls.factory('enzFieldDefs', ['$http', function ($http) {
+		return perObject(function (objectName) {
+			return $http.get(Engine.PlatformPath + '/api/fieldDef?object=' + encodeURIComponent(objectName)).then(function (response) {
+				var defs = {};
+				angular.forEach(response.data.Data || [], function (def) { defs[def.Name.toLowerCase()] = def; });
+				return defs;
+			});
+		});
 	}]);
 
 	// The records of an object as {Id, Name}, for the choices of a lookup.
 	controls.factory('enzLookupRecords', ['$http', function ($http) {
-		var cache = {};
-		return function (objectName) {
-			var key = objectName.toLowerCase();
-			if (!cache[key])
-				cache[key] = $http.get(Engine.PlatformPath + '/api/data', { params: { query: 'SELECT Id, Name FROM [' + objectName + '] ORDER BY Name' } }).then(function (response) {
-					return $.map(response.data.Data || [], function (r) { return { Id: r.Id, Name: r.Name }; });
-				});
-			return cache[key];
-		};
+		return perObject(function (objectName) {
+			return $http.get(Engine.PlatformPath + '/api/data', { params: { query: 'SELECT Id, Name FROM [' + objectName + '] ORDER BY Name' } }).then(function (response) {
+				return $.map(response.data.Data || [], function (r) { return { Id: r.Id, Name: r.Name }; });
+			});
+		});
 	}]);
 
 	// <div enz-field field="Name" ng-model="record" form="formRecord">: a field's label and an input fitting its
