@@ -5,8 +5,9 @@ root=$(cd "$(dirname "$0")" && pwd)
 web="$root/src/Landevo.Platform.Web"
 bash "$root/build.sh"
 find "$web/App_Data" -mindepth 1 ! -name DynamixModel.js -exec rm -rf {} +
-port=$(python3 -c 'import socket; s = socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])')
-fastcgi_port=$(python3 -c 'import socket; s = socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])')
+free_port() { python3 -c 'import socket; s = socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])'; }
+port=$(free_port)
+fastcgi_port=$(free_port)
 export RUN_DIR="$root/.run/test"
 PORT=$port FASTCGI_PORT=$fastcgi_port bash "$root/start.sh" &
 site=$!
